@@ -35,12 +35,10 @@ namespace BrimerelFisher.Foundation.Data
             }
             else
             {
-                // Rewinds the caller's stream. GetBuffer returns the stream's own buffer, which is
-                // not copied and may be longer than the stream's Length because it includes unused
-                // capacity.
+                // Rewinds the caller's stream and keeps a copy of exactly its bytes.
                 dataStream.Seek(0, SeekOrigin.Begin);
 
-                m_DataArray = dataStream.GetBuffer();
+                m_DataArray = dataStream.ToArray();
             }
         }
 
@@ -77,7 +75,7 @@ namespace BrimerelFisher.Foundation.Data
                 {
                     dataStream.Seek(0, SeekOrigin.Begin);
 
-                    m_DataArray = dataStream.GetBuffer();
+                    m_DataArray = dataStream.ToArray();
                 }
             }
 

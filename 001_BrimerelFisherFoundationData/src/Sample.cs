@@ -596,8 +596,10 @@ namespace BrimerelFisher.Foundation.Data
             sample.m_userText = new string[UserTextColumnCount];
             // Gives the clone its own user text array.
             this.m_userText.CopyTo( sample.m_userText, 0 );
-            sample.m_readOnly = this.m_readOnly;
 
+            // Gives the clone its own store, so setting its external method information leaves
+            // this sample's unchanged.
+            sample.m_externalMethodInstrumentStorage = new ExternalMethodInstrumentStorage();
             sample.SetExternalInstrumentMethodInformationArray(GetExternalInstrumentMethodInformationArray());
 
             return sample;

@@ -108,6 +108,21 @@ namespace BrimerelFisher.Tests
             Assert.Throws<InvalidOperationException>(() => new Sample(sample).Comment = "x");
             Assert.Throws<ArgumentNullException>(() => new Sample().CopyFrom(null));
         }
+
+        [Fact]
+        public void CloneClearsReadOnlyAndHasItsOwnMethodInformation()
+        {
+            var sample = new LockableSample();
+            sample.SetExternalInstrumentMethodInformationArray(new[] { new ExternalInstrumentMethodInformation("Pump", "text") });
+            sample.Lock();
+
+            var clone = (Sample)sample.Clone();
+            clone.Comment = "changed";
+            clone.SetExternalInstrumentMethodInformationArray(new[] { new ExternalInstrumentMethodInformation("Oven", "text") });
+
+            Assert.Equal("Pump", sample.GetExternalInstrumentMethodInformationArray()[0].Name);
+            Assert.Equal("Oven", clone.GetExternalInstrumentMethodInformationArray()[0].Name);
+        }
     }
 
     public class SampleCollectionTests
@@ -212,7 +227,7 @@ namespace BrimerelFisher.Tests
             var output = new MemoryStream();
             Assert.True(information.GetBinaryData(output));
             Assert.Equal(0, output.Position);
-            Assert.Equal(new byte[] { 1, 2, 3 }, output.ToArray().Take(3));
+            Assert.Equal(new byte[] { 1, 2, 3 }, output.ToArray());
 
             var clone = (ExternalInstrumentMethodInformation)information.Clone();
             Assert.Equal("Pump", clone.Name);
@@ -240,6 +255,17 @@ namespace BrimerelFisher.Tests
             Assert.Throws<ArgumentNullException>(() => new ExternalInstrumentMethodInformation("name", (MemoryStream)null));
             Assert.Throws<ArgumentNullException>(() => new ExternalInstrumentMethodInformation("name", "text").GetBinaryData(null));
             Assert.Null(new ExternalInstrumentMethodInformation("name", new MemoryStream()).Text);
+        }
+
+        [Fact]
+        public void BinaryDataIsExactlyTheStreamsBytes()
+        {
+            var stream = new MemoryStream();
+            stream.Write(new byte[] { 7, 8, 9 }, 0, 3);
+
+            var output = new MemoryStream();
+            new ExternalInstrumentMethodInformation("Oven", stream).GetBinaryData(output);
+            Assert.Equal(new byte[] { 7, 8, 9 }, output.ToArray());
         }
     }
 
