@@ -2,6 +2,7 @@ namespace BrimerelFisher.Foundation.Acquisition
 {
     using System;
 
+    using BrimerelFisher.Foundation.Data;
     using BrimerelFisher.Foundation.Utilities;
 
     /// <summary>

@@ -3,6 +3,34 @@ namespace BrimerelFisher.Foundation.Acquisition
     using System;
 
     /// <summary>
+    /// The sequence and sample a run notification belongs to.
+    /// </summary>
+    [Serializable]
+    public class RunInfo
+    {
+        public RunInfo()
+        {
+        }
+
+        public RunInfo(Guid sequenceId, Guid sampleId)
+        {
+            SequenceId = sequenceId;
+            SampleId = sampleId;
+        }
+
+        /// <summary>
+        /// Gets the id of the sequence.
+        /// </summary>
+        public Guid SequenceId { get; private set; }
+
+        /// <summary>
+        /// Gets the id of the sample.
+        /// </summary>
+        public Guid SampleId { get; private set; }
+    }
+
+
+    /// <summary>
     /// Run specific information.
     /// </summary>
     [Serializable]
