@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using BrimerelFisher.Foundation.Acquisition;
@@ -23,6 +24,9 @@ namespace OMNICRemoteSeries
 
         /// ' Member variable to hold the current Title '
         private string m_Title = "";
+
+        /// ' Member variable to hold the instruments whose run is in progress '
+        private readonly HashSet<string> m_RunningInstruments = new HashSet<string>();
 
         /// <summary>
         /// Member variable to hold the CoreLab.Acquisition service
@@ -151,8 +155,8 @@ namespace OMNICRemoteSeries
         /// ----------------------------------------
         public bool RunTitle(out string Title)
         {
-            // The title is never set in this class, so it stays empty and the call always reports
-            // success.
+            // The raw file name of the sample whose run went in progress last; the call always
+            // reports success.
             Title = m_Title;
             return true;
         }
@@ -164,8 +168,11 @@ namespace OMNICRemoteSeries
 
         public int NumberOfRuns()
         {
-            // Always zero, since this client does not count active acquisitions.
-            return 0;
+            // The instruments whose run is in progress.
+            lock (this)
+            {
+                return m_RunningInstruments.Count;
+            }
         }
 
         /// ---------------------------
@@ -178,9 +185,8 @@ namespace OMNICRemoteSeries
             // Events are unhooked before the dispose flag is set, so no callback can reach the
             // host after close.
             UnHookEvents();
-            // Passing false marks the client as disposed without disconnecting, so the monitor and
-            // the service connection stay open after close.
-            DisposeIt(false);
+            // Disconnects the monitor from the service, so a later open connects it again.
+            DisposeIt(true);
             return true;
         }
 
@@ -362,6 +368,13 @@ namespace OMNICRemoteSeries
                 // ignored.
                 if (e.RunState.RunState == RunState.RunInProgress)
                 {
+                    m_RunningInstruments.Add(e.InstrumentName);
+                    AcquisitionSequence seq = m_acqService.GetSequence(e.InstrumentName, e.RunState.SequenceId);
+                    AcquisitionSample sample = (null != seq) ? seq.AcquisitionSamples[e.RunState.SampleId] : null;
+                    if (null != sample)
+                    {
+                        m_Title = sample.RawFileName;
+                    }
                     if (m_Host != null)
                     {
                         m_Host.SendStartEvent();
@@ -369,6 +382,7 @@ namespace OMNICRemoteSeries
                 }
                 if (e.RunState.RunState == RunState.RunStopped)
                 {
+                    m_RunningInstruments.Remove(e.InstrumentName);
                     if (m_Host != null)
                     {
                         m_Host.SendStopEvent();
