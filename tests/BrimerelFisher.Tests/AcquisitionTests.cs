@@ -42,8 +42,8 @@ namespace BrimerelFisher.Tests
             var clone = (AcquisitionSequence)acquisition.Clone();
             Assert.Equal(acquisition.Id, clone.Id);
             Assert.NotSame(run, clone.AcquisitionSamples[0]);
-            Assert.NotSame(parameters.PreAcquisitionProgram, clone.AcquisitionParameters.PreAcquisitionProgram);
-            Assert.Equal("prepare.exe", clone.AcquisitionParameters.PreAcquisitionProgram.CommandLine);
+            clone.AcquisitionSamples[1].AppendError("tray jammed");
+            Assert.False(acquisition.AcquisitionSamples[1].HasError);
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace BrimerelFisher.Foundation.Acquisition
         : Sample
     {
         private SampleStatus _status = SampleStatus.Pending;
-        private readonly List<string> _errors = new List<string>();
+        private List<string> _errors = new List<string>();
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="AcquisitionSample"/> class.
@@ -128,6 +128,17 @@ namespace BrimerelFisher.Foundation.Acquisition
         public void AppendError(string errorText)
         {
             _errors.Add(errorText);
+        }
+
+        /// <summary>
+        /// Makes a new copy of the sample, with its own copy of the error messages.
+        /// </summary>
+        public override object Clone()
+        {
+            var sample = (AcquisitionSample)base.Clone();
+            sample._errors = new List<string>(_errors);
+
+            return sample;
         }
     }
 }
