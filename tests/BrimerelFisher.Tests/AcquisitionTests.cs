@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Security.Principal;
 using System.Threading;
@@ -245,6 +246,22 @@ namespace BrimerelFisher.Tests
             var status = VIExtensionDeviceStatus.Create(message);
             Assert.Equal("Oven", status.DeviceName);
             Assert.Equal(DeviceStatus.Detached, status.Status);
+        }
+
+        [Fact]
+        public void MessageMadeUnderACultureWithAnotherTimeSeparatorReadsItsTimeBack()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("fi-FI");
+                var time = new DateTime(2026, 12, 13, 18, 5, 11, DateTimeKind.Local);
+                Assert.Equal(time, VIExtensionDeviceStatus.Create(time, PeerType.LcDevice, "Pump", DeviceStatus.Error).DateTime);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

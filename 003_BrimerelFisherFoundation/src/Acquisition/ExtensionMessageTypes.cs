@@ -271,7 +271,7 @@ namespace BrimerelFisher.Foundation.Acquisition
 
             XmlNode dateTimeElment = xmlDocument.CreateElement(_messageConstructTemplate[4]);
             // Formatted with XmlDateTimeFormat so the DateTime getter can parse it back exactly.
-            dateTimeElment.AppendChild(xmlDocument.CreateTextNode(dateTime.ToString(XmlDateTimeFormat)));
+            dateTimeElment.AppendChild(xmlDocument.CreateTextNode(dateTime.ToString(XmlDateTimeFormat, CultureInfo.InvariantCulture)));
             originator.AppendChild(dateTimeElment);
             
             XmlNode type = xmlDocument.CreateElement(_messageConstructTemplate[5]);
