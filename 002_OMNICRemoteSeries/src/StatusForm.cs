@@ -36,6 +36,20 @@ namespace OMNICRemoteSeries
             OnFormThread(() => m_ListBox.Items.Add(text));
         }
 
+        /// <summary>
+        /// Hides the window when the user closes it, so that it can be shown again.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                Hide();
+            }
+
+            base.OnFormClosing(e);
+        }
+
         private void OnFormThread(Action action)
         {
             if (IsHandleCreated && InvokeRequired)

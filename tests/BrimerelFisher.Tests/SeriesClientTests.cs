@@ -165,9 +165,12 @@ namespace BrimerelFisher.Tests
             Assert.Contains("Session open", labels);
             Assert.StartsWith("Start signal at", (string)form.Controls.OfType<ListBox>().Single().Items[0]);
 
+            form.Close();
+            Assert.False(form.Visible);
+            client.ShowForm(1);
+            Assert.True(form.Visible);
             client.ShowForm(0);
             Assert.False(form.Visible);
-            form.Close();
         }
     }
 }
