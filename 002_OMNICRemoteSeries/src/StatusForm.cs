@@ -15,7 +15,7 @@ namespace OMNICRemoteSeries
 
         public StatusForm()
         {
-            Text = "OMNIC Remote Series";
+            Text = "Remote Series";
             Controls.Add(m_ListBox);
             Controls.Add(m_Status2);
             Controls.Add(m_Status1);

@@ -9,8 +9,8 @@ namespace SeriesHost
 {
     public static class Program
     {
-        private const string StartEventName = "OMNICSeriesStart";
-        private const string StopEventName = "OMNICSeriesStop";
+        private const string StartEventName = "SeriesStart";
+        private const string StopEventName = "SeriesStop";
 
         [STAThread]
         public static int Main()
