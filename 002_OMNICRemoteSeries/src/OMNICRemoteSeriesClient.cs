@@ -23,11 +23,17 @@ namespace OMNICRemoteSeries
 
         #region ' IOMNICRemoteSeriesClient '
 
+        /// <summary>
+        /// Returns XCalibur when its data system runs, otherwise None.
+        /// </summary>
         public ClientTypes SearchForClients()
         {
             return GetXCalibur().SearchForClient() ? ClientTypes.XCalibur : ClientTypes.None;
         }
 
+        /// <summary>
+        /// Makes the given client the active one; 1 for XCalibur, otherwise 0.
+        /// </summary>
         public int SetActiveClient(ClientTypes ClientType)
         {
             if (ClientType != ClientTypes.XCalibur)
@@ -42,16 +48,25 @@ namespace OMNICRemoteSeries
             return 1;
         }
 
+        /// <summary>
+        /// Returns the active client's type.
+        /// </summary>
         public ClientTypes GetActiveClient()
         {
             return m_ActiveClientType;
         }
 
+        /// <summary>
+        /// Initializes the active client.
+        /// </summary>
         public int InitializeClient()
         {
             return ToInt(m_ActiveClient != null && m_ActiveClient.InitializeClient());
         }
 
+        /// <summary>
+        /// Opens the start and stop events under the given names, then the active client's session.
+        /// </summary>
         public int OpenClient(string StartEventName, string StopEventName)
         {
             if (m_ActiveClient == null)
@@ -68,6 +83,9 @@ namespace OMNICRemoteSeries
             return ToInt(opened);
         }
 
+        /// <summary>
+        /// Closes the active client's session.
+        /// </summary>
         public int CloseClient()
         {
             if (m_ActiveClient == null)
@@ -80,6 +98,9 @@ namespace OMNICRemoteSeries
             return ToInt(closed);
         }
 
+        /// <summary>
+        /// Cleans up the active client and closes the start and stop events.
+        /// </summary>
         public void CleanupClient()
         {
             if (m_ActiveClient != null)
@@ -90,6 +111,9 @@ namespace OMNICRemoteSeries
             CloseEvents();
         }
 
+        /// <summary>
+        /// Shows the status window when Show is not 0, otherwise hides it.
+        /// </summary>
         public void ShowForm(int Show)
         {
             if (Show != 0)
@@ -102,12 +126,18 @@ namespace OMNICRemoteSeries
             }
         }
 
+        /// <summary>
+        /// Gets the data file name being acquired.
+        /// </summary>
         public int RunTitle(out string Title)
         {
             Title = string.Empty;
             return ToInt(m_ActiveClient != null && m_ActiveClient.RunTitle(out Title));
         }
 
+        /// <summary>
+        /// Returns the number of active acquisitions.
+        /// </summary>
         public int NumberOfRuns()
         {
             return m_ActiveClient == null ? 0 : m_ActiveClient.NumberOfRuns();
@@ -117,21 +147,33 @@ namespace OMNICRemoteSeries
 
         #region ' IClientStatus '
 
+        /// <summary>
+        /// Shows the text on the status window's first line.
+        /// </summary>
         public void Status1(string StatusText)
         {
             m_Form.SetStatus1(StatusText);
         }
 
+        /// <summary>
+        /// Shows the text on the status window's second line.
+        /// </summary>
         public void Status2(string StatusText)
         {
             m_Form.SetStatus2(StatusText);
         }
 
+        /// <summary>
+        /// Adds the text to the status window's list.
+        /// </summary>
         public void ListBoxText(string StatusText)
         {
             m_Form.AddLine(StatusText);
         }
 
+        /// <summary>
+        /// Sets the start event and lists the signal.
+        /// </summary>
         public void SendStartEvent()
         {
             if (m_StartEvent != null)
@@ -142,6 +184,9 @@ namespace OMNICRemoteSeries
             ListBoxText("Start signal at " + DateTime.Now);
         }
 
+        /// <summary>
+        /// Sets the stop event and lists the signal.
+        /// </summary>
         public void SendStopEvent()
         {
             if (m_StopEvent != null)

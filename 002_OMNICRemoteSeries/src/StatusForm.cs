@@ -13,6 +13,9 @@ namespace OMNICRemoteSeries
         private readonly Label m_Status2 = new Label { Dock = DockStyle.Top };
         private readonly ListBox m_ListBox = new ListBox { Dock = DockStyle.Fill };
 
+        /// <summary>
+        /// Builds the window with its two status lines and the message list.
+        /// </summary>
         public StatusForm()
         {
             Text = "Remote Series";
@@ -21,16 +24,25 @@ namespace OMNICRemoteSeries
             Controls.Add(m_Status1);
         }
 
+        /// <summary>
+        /// Sets the first status line.
+        /// </summary>
         public void SetStatus1(string text)
         {
             OnFormThread(() => m_Status1.Text = text);
         }
 
+        /// <summary>
+        /// Sets the second status line.
+        /// </summary>
         public void SetStatus2(string text)
         {
             OnFormThread(() => m_Status2.Text = text);
         }
 
+        /// <summary>
+        /// Adds a line to the message list.
+        /// </summary>
         public void AddLine(string text)
         {
             OnFormThread(() => m_ListBox.Items.Add(text));

@@ -25,7 +25,7 @@ namespace OMNICRemoteSeries
         /// ' Member variable to hold the current Title '
         private string m_Title = "";
 
-        /// ' Member variable to hold the instruments whose run is in progress '
+        /// ' Member variable to hold the instruments that reported RunInProgress and not yet RunStopped '
         private readonly HashSet<string> m_RunningInstruments = new HashSet<string>();
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace OMNICRemoteSeries
 
         public int NumberOfRuns()
         {
-            // The instruments whose run is in progress.
+            // Counts the instruments with a run in progress.
             lock (this)
             {
                 return m_RunningInstruments.Count;

@@ -49,7 +49,7 @@ namespace HomePageStandIn
         }
 
         /// <summary>
-        /// Makes one callback on every registered monitor; a monitor that can't be reached is dropped.
+        /// Makes one callback on every registered monitor; a monitor whose callback throws is dropped.
         /// </summary>
         public void Send(string description, Action<IMonitor> callback)
         {

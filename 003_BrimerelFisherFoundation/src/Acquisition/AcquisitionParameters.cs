@@ -8,8 +8,14 @@ namespace BrimerelFisher.Foundation.Acquisition
     [Serializable]
     public class AcquisitionParameters : ICloneable
     {
+        /// <summary>
+        /// Gets or sets the program run before the acquisition.
+        /// </summary>
         public Program PreAcquisitionProgram { get; set; }
 
+        /// <summary>
+        /// Gets or sets the program run after the acquisition.
+        /// </summary>
         public Program PostAcquisitionProgram { get; set; }
 
         /// <summary>
@@ -18,8 +24,16 @@ namespace BrimerelFisher.Foundation.Acquisition
         public object Clone()
         {
             var clone = (AcquisitionParameters)MemberwiseClone();
-            clone.PreAcquisitionProgram = (Program)PreAcquisitionProgram?.Clone();
-            clone.PostAcquisitionProgram = (Program)PostAcquisitionProgram?.Clone();
+            if (PreAcquisitionProgram != null)
+            {
+                clone.PreAcquisitionProgram = (Program)PreAcquisitionProgram.Clone();
+            }
+
+            if (PostAcquisitionProgram != null)
+            {
+                clone.PostAcquisitionProgram = (Program)PostAcquisitionProgram.Clone();
+            }
+
             return clone;
         }
     }

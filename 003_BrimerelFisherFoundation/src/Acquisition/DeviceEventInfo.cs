@@ -10,6 +10,9 @@ namespace BrimerelFisher.Foundation.Acquisition
     {
         private readonly VIExtensionMessage _message;
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DeviceEventInfo"/> class.
+        /// </summary>
         public DeviceEventInfo(VIExtensionMessage message, bool isDuringRun, Guid sequenceId, Guid sampleId)
             : base(sequenceId, sampleId)
         {
@@ -29,21 +32,33 @@ namespace BrimerelFisher.Foundation.Acquisition
         /// </summary>
         public bool IsDuringRun { get; private set; }
 
+        /// <summary>
+        /// Gets the body of the extension message.
+        /// </summary>
         public string MessageBody
         {
             get { return _message.MessageBody; }
         }
 
+        /// <summary>
+        /// Gets the type of the extension message.
+        /// </summary>
         public Guid MessageType
         {
             get { return _message.MessageType; }
         }
 
+        /// <summary>
+        /// Gets the type of the message's originator.
+        /// </summary>
         public PeerType OriginatorType
         {
             get { return _message.OriginatorType; }
         }
 
+        /// <summary>
+        /// Gets the time the message was made.
+        /// </summary>
         public DateTime TimeStamp
         {
             get { return _message.DateTime; }

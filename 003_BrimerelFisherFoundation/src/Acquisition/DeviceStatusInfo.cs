@@ -8,6 +8,9 @@ namespace BrimerelFisher.Foundation.Acquisition
     [Serializable]
     public class DeviceStatusInfo
     {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DeviceStatusInfo"/> class.
+        /// </summary>
         public DeviceStatusInfo(DeviceStatus status)
         {
             Status = status;

@@ -8,10 +8,16 @@ namespace BrimerelFisher.Foundation.Acquisition
     [Serializable]
     public class RunInfo
     {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="RunInfo"/> class.
+        /// </summary>
         public RunInfo()
         {
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="RunInfo"/> class for a sequence and a sample.
+        /// </summary>
         public RunInfo(Guid sequenceId, Guid sampleId)
         {
             SequenceId = sequenceId;
@@ -28,7 +34,6 @@ namespace BrimerelFisher.Foundation.Acquisition
         /// </summary>
         public Guid SampleId { get; private set; }
     }
-
 
     /// <summary>
     /// Run specific information.

@@ -14,7 +14,7 @@ namespace BrimerelFisher.Foundation.Acquisition
         /// </summary>
         public static bool IsValid(string xml, string[] schemas)
         {
-            var settings = new XmlReaderSettings { ValidationType = ValidationType.Schema, DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
+            var settings = new XmlReaderSettings { ValidationType = ValidationType.Schema };
 
             try
             {
