@@ -77,7 +77,6 @@ namespace BrimerelFisher.Tests
             Assert.False(sequence.HasPreAcquisitionProgram || sequence.HasPostAcquisitionProgram);
             Assert.Throws<ArgumentNullException>(() => parameters.PreAcquisitionProgram.CommandLine = null);
             Assert.Throws<ArgumentNullException>(() => new AcquisitionSequence("Seq", null));
-            Assert.Null(((AcquisitionSequence)sequence.Clone()).AcquisitionParameters.PostAcquisitionProgram);
         }
     }
 

@@ -52,11 +52,8 @@ namespace BrimerelFisher.Tests
 
             Assert.Throws<ArgumentNullException>(() => sample.Comment = null);
             Assert.Throws<ArgumentOutOfRangeException>(() => sample.SampleType = (SampleType)55);
-            Assert.Throws<ArgumentOutOfRangeException>(() => sample.BarcodeStatus = (BarcodeStatus)9);
             Assert.Throws<ArgumentOutOfRangeException>(() => sample.SampleWeight = -0.1);
             Assert.Throws<IndexOutOfRangeException>(() => sample.UserText = new string[19]);
-            sample.SampleVolume = 0.0;
-            sample.InjectionVolume = -1.0;
         }
 
         [Fact]

@@ -65,6 +65,8 @@ namespace BrimerelFisher.Tests
             }
         }
 
+        private const string LogFilePath = @"C:\My Documents\OMNIC\Listener.TXT";
+
         private static readonly Server TheServer = Serve();
 
         private static Server Serve()
@@ -113,6 +115,10 @@ namespace BrimerelFisher.Tests
             var client = OpenXCalibur(out start, out stop);
             Assert.Single(TheServer.Monitors);
             string title;
+            if (File.Exists(LogFilePath))
+            {
+                File.Delete(LogFilePath);
+            }
 
             TheServer.Run("LC", "Run1", RunState.RunInProgress);
             Assert.True(start.WaitOne(5000));
@@ -123,7 +129,7 @@ namespace BrimerelFisher.Tests
             TheServer.Run("LC", "Run1", RunState.RunStopped);
             Assert.True(stop.WaitOne(5000));
             Assert.Equal(0, client.NumberOfRuns());
-            Assert.Contains("RunEventNotify: SampleStarted", File.ReadAllText(@"C:\My Documents\OMNIC\Listener.TXT"));
+            Assert.Contains("RunEventNotify: SampleStarted", File.ReadAllText(LogFilePath));
 
             Assert.Equal(1, client.CloseClient());
             client.CleanupClient();
