@@ -226,7 +226,7 @@ namespace BrimerelFisher.Foundation.Data
 		public override bool Equals(object obj)
 		{
 			bool result = false;
-			if (obj != null)
+			if (obj is DataPoint)
 			{
 				DataPoint dataPoint = (DataPoint)obj;
 				if (this.m_position == dataPoint.m_position && this.m_intensity == dataPoint.m_intensity && this.m_basePeakMass == dataPoint.m_basePeakMass && this.m_scanPosition == dataPoint.m_scanPosition && (int)this.m_flags == (int)dataPoint.m_flags)

@@ -257,8 +257,7 @@ namespace BrimerelFisher.Tests
         [Fact]
         public void BinaryDataIsExactlyTheStreamsBytes()
         {
-            var stream = new MemoryStream();
-            stream.Write(new byte[] { 7, 8, 9 }, 0, 3);
+            var stream = new MemoryStream(new byte[] { 7, 8, 9 });
 
             var output = new MemoryStream();
             new ExternalInstrumentMethodInformation("Oven", stream).GetBinaryData(output);
