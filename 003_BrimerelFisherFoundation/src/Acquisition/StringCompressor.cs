@@ -74,7 +74,14 @@ namespace BrimerelFisher.Foundation.Acquisition
                
                using (GZipStream gzip = new GZipStream(memStreamInput, CompressionMode.Decompress))
                {
-                   gzip.Read(unCompressedData, 0, unCompressedData.Length);
+                   // A read may return fewer bytes than asked, so reading goes on until the buffer
+                   // is full or the stream ends.
+                   int offset = 0;
+                   int read;
+                   while ((read = gzip.Read(unCompressedData, offset, unCompressedData.Length - offset)) > 0)
+                   {
+                       offset += read;
+                   }
                }
 
                // Decoded as UTF-8 to match Compress.
