@@ -277,9 +277,14 @@ namespace BrimerelFisher.Foundation.Acquisition
 		public AcquisitionMonitor(bool useLocalHost)
         {
             _useLocalHost = useLocalHost;
-            InitializeTcpPort();
-            _sessionId = Guid.NewGuid();
-            SessionIds.Add(_sessionId);
+            // The lock keeps a finalizer from changing SessionIds or unregistering the shared
+            // channel while this monitor is set up.
+            lock (SessionIds)
+            {
+                InitializeTcpPort();
+                _sessionId = Guid.NewGuid();
+                SessionIds.Add(_sessionId);
+            }
         }
 
         static AcquisitionMonitor()
@@ -298,10 +303,13 @@ namespace BrimerelFisher.Foundation.Acquisition
         public AcquisitionMonitor(IAcquisition server, bool shouldThrowExceptionOnError, bool useLocalHost)
         {
             _useLocalHost = useLocalHost;
-            InitializeTcpPort();
-            Connect(server, shouldThrowExceptionOnError);
-            _sessionId = Guid.NewGuid();
-            SessionIds.Add(_sessionId);
+            lock (SessionIds)
+            {
+                InitializeTcpPort();
+                Connect(server, shouldThrowExceptionOnError);
+                _sessionId = Guid.NewGuid();
+                SessionIds.Add(_sessionId);
+            }
         }
 
 		/// <summary>
@@ -320,11 +328,14 @@ namespace BrimerelFisher.Foundation.Acquisition
         ~AcquisitionMonitor()
         {
             Disconnect();
-            SessionIds.Remove(_sessionId);
-
-            if (SessionIds.Count == 0)
+            lock (SessionIds)
             {
-                UnInitializePort();
+                SessionIds.Remove(_sessionId);
+
+                if (SessionIds.Count == 0)
+                {
+                    UnInitializePort();
+                }
             }
         }
 
@@ -382,7 +393,13 @@ namespace BrimerelFisher.Foundation.Acquisition
                         // This is most likely caused by a problem where the channel is deregistered and re-registered quickly, issue UE97 has some details.
                         // To avoid this problem we first unregister the channel and then retry. If the channel is not currently registered we get an exception
                         // which we ignore.
-                        ChannelServices.UnregisterChannel(_channel);
+                        try
+                        {
+                            ChannelServices.UnregisterChannel(_channel);
+                        }
+                        catch (RemotingException)
+                        {
+                        }
                         ChannelServices.RegisterChannel(_channel, !ConfigInfo.TurnoffImpersonation);
                     }
 
@@ -391,6 +408,9 @@ namespace BrimerelFisher.Foundation.Acquisition
                 }
                 catch (Exception)
                 {
+                    // Without the channel the server cannot call this monitor back, so the caller
+                    // is told.
+                    throw;
                 }
             }
         }
@@ -630,9 +650,11 @@ namespace BrimerelFisher.Foundation.Acquisition
 				}
 			}
 
-			if(args != null)
+			// Read once, since the last subscriber may detach while this thread runs.
+			var handler = DeviceEventRaised;
+			if(args != null && handler != null)
 			{
-				DeviceEventRaised(this, args);
+				handler(this, args);
 		    }
 	    }
 
