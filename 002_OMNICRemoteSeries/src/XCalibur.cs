@@ -64,21 +64,27 @@ namespace OMNICRemoteSeries
         public bool SearchForClient()
         {
             bool bRet = false;
-            // Only processes named HomePage are checked; reading MainModule of a process owned by
-            // another user or of other bitness can throw, and that is not caught here.
+            // Only processes named HomePage are checked; a process whose MainModule can't be
+            // read, such as one owned by another user or of other bitness, is skipped.
             Process[] xcalibur = Process.GetProcessesByName("HomePage");
 
             foreach (Process xcalproc in xcalibur)
             {
                 // The module name is checked as well as the process name, and the first match ends
                 // the search, so several instances still give true.
-                if (xcalproc.MainModule != null && xcalproc.MainModule.ModuleName != null)
+                try
                 {
-                    if (xcalproc.MainModule.ModuleName.Equals("HomePage.exe"))
+                    if (xcalproc.MainModule != null && xcalproc.MainModule.ModuleName != null)
                     {
-                        bRet = true;
-                        break;
+                        if (xcalproc.MainModule.ModuleName.Equals("HomePage.exe"))
+                        {
+                            bRet = true;
+                            break;
+                        }
                     }
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
                 }
             }
             return bRet;
