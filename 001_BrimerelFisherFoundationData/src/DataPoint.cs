@@ -2,8 +2,7 @@ namespace BrimerelFisher.Foundation.Data
 {
 	/// <summary>
 	/// Value type, so assignment and passing copy every field. The seven peak flags share m_flags
-	/// as bits 1, 2, 4, 8, 16, 32 and 64. The named mask constants give those bit values, while the
-	/// properties below use the literals.
+	/// as bits 1, 2, 4, 8, 16, 32 and 64, named by the mask constants.
 	/// </summary>
 	public struct DataPoint
 	{
@@ -95,19 +94,18 @@ namespace BrimerelFisher.Foundation.Data
 		{
 			get
 			{
-				return ((int)this.m_flags & 32) != 0;
+				return (this.m_flags & LabelSaturatedMask) != 0;
 			}
 			set
 			{
 				if (value)
 				{
-					this.m_flags = (short)((int)this.m_flags | 32);
+					this.m_flags = (short)(this.m_flags | LabelSaturatedMask);
 					return;
 				}
-				// -33 is the complement of 32, so only the Saturated bit is cleared and the other
-				// flags keep their values. Each setter below follows this pattern with its own
-				// bit.
-				this.m_flags = (short)((int)this.m_flags & -33);
+				// The complement of the mask clears only the Saturated bit, so the other flags keep
+				// their values. Each setter below follows this pattern with its own bit.
+				this.m_flags = (short)(this.m_flags & ~LabelSaturatedMask);
 			}
 		}
 
@@ -115,16 +113,16 @@ namespace BrimerelFisher.Foundation.Data
 		{
 			get
 			{
-				return ((int)this.m_flags & 1) != 0;
+				return (this.m_flags & LabelFragmentedMask) != 0;
 			}
 			set
 			{
 				if (value)
 				{
-					this.m_flags = (short)((int)this.m_flags | 1);
+					this.m_flags = (short)(this.m_flags | LabelFragmentedMask);
 					return;
 				}
-				this.m_flags = (short)((int)this.m_flags & -2);
+				this.m_flags = (short)(this.m_flags & ~LabelFragmentedMask);
 			}
 		}
 
@@ -132,16 +130,16 @@ namespace BrimerelFisher.Foundation.Data
 		{
 			get
 			{
-				return ((int)this.m_flags & 2) != 0;
+				return (this.m_flags & LabelMergedMask) != 0;
 			}
 			set
 			{
 				if (value)
 				{
-					this.m_flags = (short)((int)this.m_flags | 2);
+					this.m_flags = (short)(this.m_flags | LabelMergedMask);
 					return;
 				}
-				this.m_flags = (short)((int)this.m_flags & -3);
+				this.m_flags = (short)(this.m_flags & ~LabelMergedMask);
 			}
 		}
 
@@ -149,16 +147,16 @@ namespace BrimerelFisher.Foundation.Data
 		{
 			get
 			{
-				return ((int)this.m_flags & 8) != 0;
+				return (this.m_flags & LabelExceptionMask) != 0;
 			}
 			set
 			{
 				if (value)
 				{
-					this.m_flags = (short)((int)this.m_flags | 8);
+					this.m_flags = (short)(this.m_flags | LabelExceptionMask);
 					return;
 				}
-				this.m_flags = (short)((int)this.m_flags & -9);
+				this.m_flags = (short)(this.m_flags & ~LabelExceptionMask);
 			}
 		}
 
@@ -166,16 +164,16 @@ namespace BrimerelFisher.Foundation.Data
 		{
 			get
 			{
-				return ((int)this.m_flags & 4) != 0;
+				return (this.m_flags & LabelReferenceMask) != 0;
 			}
 			set
 			{
 				if (value)
 				{
-					this.m_flags = (short)((int)this.m_flags | 4);
+					this.m_flags = (short)(this.m_flags | LabelReferenceMask);
 					return;
 				}
-				this.m_flags = (short)((int)this.m_flags & -5);
+				this.m_flags = (short)(this.m_flags & ~LabelReferenceMask);
 			}
 		}
 
@@ -183,16 +181,16 @@ namespace BrimerelFisher.Foundation.Data
 		{
 			get
 			{
-				return ((int)this.m_flags & 16) != 0;
+				return (this.m_flags & LabelModifiedMask) != 0;
 			}
 			set
 			{
 				if (value)
 				{
-					this.m_flags = (short)((int)this.m_flags | 16);
+					this.m_flags = (short)(this.m_flags | LabelModifiedMask);
 					return;
 				}
-				this.m_flags = (short)((int)this.m_flags & -17);
+				this.m_flags = (short)(this.m_flags & ~LabelModifiedMask);
 			}
 		}
 
@@ -200,16 +198,16 @@ namespace BrimerelFisher.Foundation.Data
 		{
 			get
 			{
-				return ((int)this.m_flags & 64) != 0;
+				return (this.m_flags & LabelLockPeakMask) != 0;
 			}
 			set
 			{
 				if (value)
 				{
-					this.m_flags = (short)((int)this.m_flags | 64);
+					this.m_flags = (short)(this.m_flags | LabelLockPeakMask);
 					return;
 				}
-				this.m_flags = (short)((int)this.m_flags & -65);
+				this.m_flags = (short)(this.m_flags & ~LabelLockPeakMask);
 			}
 		}
 
@@ -219,8 +217,7 @@ namespace BrimerelFisher.Foundation.Data
 		/// </summary>
 		public static bool operator ==(DataPoint peaksPoint1, DataPoint peaksPoint2)
 		{
-			bool result = peaksPoint1.Equals(peaksPoint2);
-			return result;
+			return peaksPoint1.Equals(peaksPoint2);
 		}
 
 		public override bool Equals(object obj)
@@ -229,7 +226,7 @@ namespace BrimerelFisher.Foundation.Data
 			if (obj is DataPoint)
 			{
 				DataPoint dataPoint = (DataPoint)obj;
-				if (this.m_position == dataPoint.m_position && this.m_intensity == dataPoint.m_intensity && this.m_basePeakMass == dataPoint.m_basePeakMass && this.m_scanPosition == dataPoint.m_scanPosition && (int)this.m_flags == (int)dataPoint.m_flags)
+				if (this.m_position == dataPoint.m_position && this.m_intensity == dataPoint.m_intensity && this.m_basePeakMass == dataPoint.m_basePeakMass && this.m_scanPosition == dataPoint.m_scanPosition && this.m_flags == dataPoint.m_flags)
 				{
 					result = true;
 				}
@@ -254,8 +251,7 @@ namespace BrimerelFisher.Foundation.Data
 
 		public static bool operator !=(DataPoint peaksPoint1, DataPoint peaksPoint2)
 		{
-			bool result = !peaksPoint1.Equals(peaksPoint2);
-			return result;
+			return !peaksPoint1.Equals(peaksPoint2);
 		}
 	}
 }
