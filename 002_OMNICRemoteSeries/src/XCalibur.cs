@@ -433,10 +433,10 @@ namespace OMNICRemoteSeries
             Console.WriteLine("      " + e.DeviceEvent.OriginatorType.ToString());
             Console.WriteLine("      " + e.DeviceEvent.TimeStamp.ToString());
 
-            AcquisitionSequence seq1 = m_acqService.GetSequence(e.InstrumentName, e.DeviceEvent.SequenceId);
-            if (null != seq1)
+            AcquisitionSequence seq = m_acqService.GetSequence(e.InstrumentName, e.DeviceEvent.SequenceId);
+            if (null != seq)
             {
-                Console.WriteLine("      " + seq1.Name);
+                Console.WriteLine("      " + seq.Name);
             }
 
         }
@@ -483,7 +483,7 @@ namespace OMNICRemoteSeries
             StreamWriter sw = new StreamWriter(m_LogFilePath, true);
             // Each call opens the file in append mode, writes one line such as "[2024-01-02
             // 03:04:05.0600] RunEventNotify: ..." and closes it.
-            sw.WriteLine(string.Format("[{0}] {1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.ffff", (IFormatProvider)null), messageString));
+            sw.WriteLine(string.Format("[{0}] {1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.ffff"), messageString));
             sw.Flush();
             sw.Close();
 
