@@ -287,8 +287,7 @@ namespace BrimerelFisher.Foundation.Acquisition
             // The clone wraps a new WindowsIdentity built from the same token and starts with no
             // impersonation active, whatever the state of this instance.
             var clonedUserId = new WindowsIdentity(_user.Token);
-            var clonedObj = new UserId(clonedUserId);
-            return clonedObj;
+            return new UserId(clonedUserId);
         }
 
         #endregion
