@@ -337,7 +337,7 @@ namespace BrimerelFisher.Foundation.Acquisition
         {
             get
             {
-                return new Guid(ExtractInfo(InputParameter.MessgageType));
+                return new Guid(ExtractInfo(InputParameter.MessageType));
             }
         }
 
@@ -389,7 +389,7 @@ namespace BrimerelFisher.Foundation.Acquisition
                     query = string.Format(CultureInfo.InvariantCulture, "/{0}/{1}", _messageConstructTemplate[1], _messageConstructTemplate[8]);
                     break;
 
-                case InputParameter.MessgageType:
+                case InputParameter.MessageType:
                     query = string.Format(CultureInfo.InvariantCulture, "/{0}/{1}", _messageConstructTemplate[1], _messageConstructTemplate[6]);
                     break;
 
@@ -426,7 +426,7 @@ namespace BrimerelFisher.Foundation.Acquisition
             DateTime, 
             PeerType, 
             ExchangePattern, 
-            MessgageType, 
+            MessageType, 
             MessageBody
         }
     }
